@@ -58,6 +58,7 @@ public class GotSeqTests
                 listener.LogEvent(source, new LogEventArgs("hi", level));
             Assert.Throws<InvalidCastException>(() => listener.LogEvent("not a source", new LogEventArgs("hi", LogLevel.Info)));
         });
-        Assert.Equal(["Fatal [Fatal:Game] hi", "Error [Error:Game] hi", "Warning [Warning:Game] hi", "Information [Info:Game] hi"], events);
+        Assert.Equal(["Fatal [Fatal:Game] hi", "Error [Error:Game] hi", "Warning [Warning:Game] hi",
+            "Verbose [Message:Game] hi", "Information [Info:Game] hi", "Debug [Debug:Game] hi"], events);
     }
 }

@@ -14,6 +14,7 @@ namespace WebSocketListenServers
         public GotSeqLogListener()
         {
             logger = new LoggerConfiguration().
+                MinimumLevel.Verbose().
                 WriteTo.
                 Seq("http://localhost:5341").
                 CreateLogger();
@@ -38,8 +39,7 @@ namespace WebSocketListenServers
                 case LogLevel.Warning: logger.Warning(template, eventArgs.Level, sourceName, eventArgs.Data); break;
                 case LogLevel.Debug: logger.Debug(template, eventArgs.Level, sourceName, eventArgs.Data); break;
                 case LogLevel.Info: logger.Information(template, eventArgs.Level, sourceName, eventArgs.Data); break;
-                // BepInEx Message is sent as Verbose, Serilog's lowest level, so a minimum level
-                // above Verbose hides these events.
+                // BepInEx Message is sent as Verbose, Serilog's lowest level.
                 case LogLevel.Message: logger.Verbose(template, eventArgs.Level, sourceName, eventArgs.Data); break;
             }
         }
