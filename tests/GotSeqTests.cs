@@ -59,6 +59,6 @@ public class GotSeqTests
             Assert.Throws<InvalidCastException>(() => listener.LogEvent("not a source", new LogEventArgs("hi", LogLevel.Info)));
         });
         Assert.Equal(["Fatal [Fatal:Game] hi", "Error [Error:Game] hi", "Warning [Warning:Game] hi",
-            "Verbose [Message:Game] hi", "Information [Info:Game] hi", "Debug [Debug:Game] hi"], events);
+            "Information [Message:Game] hi", "Information [Info:Game] hi", "Debug [Debug:Game] hi"], events);
     }
 }

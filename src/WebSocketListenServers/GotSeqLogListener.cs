@@ -39,8 +39,8 @@ namespace WebSocketListenServers
                 case LogLevel.Warning: logger.Warning(template, eventArgs.Level, sourceName, eventArgs.Data); break;
                 case LogLevel.Debug: logger.Debug(template, eventArgs.Level, sourceName, eventArgs.Data); break;
                 case LogLevel.Info: logger.Information(template, eventArgs.Level, sourceName, eventArgs.Data); break;
-                // BepInEx Message is sent as Verbose, Serilog's lowest level.
-                case LogLevel.Message: logger.Verbose(template, eventArgs.Level, sourceName, eventArgs.Data); break;
+                // Serilog has no level between Warning and Information.
+                case LogLevel.Message: logger.Information(template, eventArgs.Level, sourceName, eventArgs.Data); break;
             }
         }
     }
